@@ -44,8 +44,39 @@ public class LoadAdsInApp : MonoBehaviour
 										if (www.error == null)
 										{
 												JsonData=www.text.ToString();
+												ParseJsonData ();
 										}
 								}
+
+	/// <summary>
+	/// The server's entries are in the loader's own ids###image form, separated by '|': the first
+	/// is zone AC, the second zone AC end, the rest zone B.
+	/// </summary>
+	void ParseJsonData ()
+	{
+		string[] entries = JsonData.Split ('|');
+		string[] tempData = entries [0].Split (new string[] { "###" }, System.StringSplitOptions.None);
+		ParseDataServer (tempData [0], tempData [1]);
+		tempData = entries [1].Split (new string[] { "###" }, System.StringSplitOptions.None);
+		ParseDataServerEnd (tempData [0], tempData [1]);
+		AppInAppGetter.SetLengthGameZoneB (entries.Length - 2);
+		for (int i = 2; i < entries.Length; i++) {
+			tempData = entries [i].Split (new string[] { "###" }, System.StringSplitOptions.None);
+			StartCoroutine (WaitForGetImageZoneB (tempData [0], new WWW (tempData [1])));
+		}
+	}
+
+	IEnumerator WaitForGetImageZoneB (string id, WWW www)
+	{
+		yield return www;
+		if (www.error == null) {
+			Texture2D tex = www.texture;
+			AppInAppGetter.PushGame_ZoneB (id, Sprite.Create (tex, new Rect (0, 0, tex.width, tex.height), new Vector2 (0.5f, 0.5f)));
+		} else {
+			// As for zone AC, a failed image still takes its slot, empty.
+			AppInAppGetter.PushGame_ZoneB (string.Empty, null);
+		}
+	}
 	
 	IEnumerator WaitForGetImage(WWW www)
 				{

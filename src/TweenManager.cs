@@ -104,6 +104,14 @@ public class TweenManager : MonoBehaviour {
         }
     }
 
+    /// <summary>
+    /// Makes where the object stands now the default that MoveBackPositionDefault returns to.
+    /// </summary>
+    public void SavePositionDefault()
+    {
+        posDf = transform.localPosition;
+    }
+
     public void SetPositionDefault()
     {
         // posDf was read as a local position but is applied here as a world position.

@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class ButtonControl : MonoBehaviour
+{
+	public void LoadMap ()
+	{
+		Application.LoadLevel ("Map");
+	}
+}
