@@ -33,8 +33,7 @@ public class ClearKemduong : MonoBehaviour
 
 	void OnTriggerStay2D (Collider2D other)
 	{
-		// Trigger messages reach disabled scripts too; nothing fades until this is turned on.
-		if (!enabled || !IsPatch (other.gameObject))
+		if (!IsPatch (other.gameObject))
 			return;
 		Check = true;
 		Color myColor = other.GetComponent<SpriteRenderer> ().color;

@@ -8,8 +8,9 @@ using Xunit;
 /// <summary>
 /// Each test is a new run of the game on the engine stand-in, with a main camera; a test builds its
 /// objects with the game's components as a scene would and drives them with the pointer and time.
+/// A script that threw during the test fails it.
 /// </summary>
-public abstract class SceneTest
+public abstract class SceneTest : IDisposable
 {
 	protected SceneTest ()
 	{
@@ -18,6 +19,11 @@ public abstract class SceneTest
 		foreach (FieldInfo field in typeof (AppInAppGetter).GetFields (BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
 			field.SetValue (null, field.FieldType.IsValueType ? Activator.CreateInstance (field.FieldType) : null);
 		new GameObject ("Main Camera") { tag = "MainCamera" }.AddComponent<Camera> ();
+	}
+
+	public void Dispose ()
+	{
+		Assert.Empty (Engine.errors);
 	}
 
 	protected static GameObject Obj (string name, float x = 0f, float y = 0f, GameObject parent = null)
@@ -36,6 +42,34 @@ public abstract class SceneTest
 	}
 
 	protected static AudioClip Clip (string name, float length = 1f) => new AudioClip (name, length);
+
+	protected static AudioSource Source (GameObject go, string clip, float length = 1f)
+	{
+		AudioSource source = go.AddComponent<AudioSource> ();
+		source.clip = Clip (clip, length);
+		return source;
+	}
+
+	/// <summary>A dragged tool at its home, with the collider that touches and triggers.</summary>
+	protected static T Tool<T> (string name, float x, float y, float moveTime = 0.3f) where T : MonoBehaviour
+	{
+		GameObject go = Obj (name, x, y);
+		go.AddComponent<BoxCollider2D> ();
+		go.AddComponent<DrapItem> ();
+		go.GetComponent<TweenManager> ().TimeMove = moveTime;
+		return go.GetComponent<T> () ?? go.AddComponent<T> ();
+	}
+
+	/// <summary>A sprite with a collider, at the given alpha.</summary>
+	protected static GameObject Patch (string name, float x, float y, float alpha, float size = 0.5f)
+	{
+		GameObject go = Obj (name, x, y);
+		go.AddComponent<SpriteRenderer> ().color = new Color (1f, 1f, 1f, alpha);
+		go.AddComponent<BoxCollider2D> ().size = new Vector2 (size, size);
+		return go;
+	}
+
+	protected static float Alpha (GameObject go) => go.GetComponent<SpriteRenderer> ().color.a;
 
 	protected static EffDoneAction Effects (string prefab = "Star")
 	{

@@ -46,14 +46,13 @@ namespace UnityEngine
 		/// <summary>Builds a scene as Unity loads one: every field is set before the first Awake.</summary>
 		public static void LoadScene (Action build)
 		{
-			int first = objects.Count;
 			loading = true;
 			try {
 				build ();
 			} finally {
 				loading = false;
 			}
-			foreach (GameObject go in objects.Skip (first).Where (go => go.transform.parent is null).ToList ())
+			foreach (GameObject go in objects.Where (go => go.transform.parent is null).ToList ())
 				Wake (go);
 		}
 
