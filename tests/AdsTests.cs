@@ -26,6 +26,7 @@ public class AdsTests : SceneTest
 	static DialogQuit Dialog ()
 	{
 		GameObject go = Obj ("DialogQuit");
+		go.SetActive (false);
 		DialogQuit dialog = go.AddComponent<DialogQuit> ();
 		dialog.rateButt = Obj ("Rate", 0f, 0f, go);
 		dialog.bg1 = Obj ("Bg1", 0f, 0f, go);
@@ -39,15 +40,13 @@ public class AdsTests : SceneTest
 		dialog.img2 = Banner ("Img2", 1f, go);
 		dialog.img1.AddComponent<AppInAppAdsZoneB> ();
 		dialog.img2.AddComponent<AppInAppAdsZoneB> ();
-		go.SetActive (false);
 		return dialog;
 	}
 
 	[Fact]
 	public void Loader_starts_once_on_the_first_answer_and_fills_zones_AC_AC_end_and_B ()
 	{
-		TestConnect connect = null;
-		Engine.LoadScene (() => connect = Server ());
+		TestConnect connect = Server ();
 		Engine.Run (0.2f);
 		Assert.True (connect.Connected);
 		GameInit ac = AppInAppGetter.GetGame_ZoneAC ();
@@ -63,14 +62,10 @@ public class AdsTests : SceneTest
 	[Fact]
 	public void Zone_AC_banner_shows_the_quarters_in_turn_with_their_ids_a_tap_opens_the_store_and_offline_clears_it ()
 	{
-		TestConnect connect = null;
-		AppInAppAds banner = null;
-		Engine.LoadScene (() => {
-			connect = Server ();
-			banner = Banner ("Banner", 0f).AddComponent<AppInAppAds> ();
-			banner.renderBG = Obj ("BannerBG").AddComponent<SpriteRenderer> ();
-			banner.isFirst = true;
-		});
+		TestConnect connect = Server ();
+		AppInAppAds banner = Banner ("Banner", 0f).AddComponent<AppInAppAds> ();
+		banner.renderBG = Obj ("BannerBG").AddComponent<SpriteRenderer> ();
+		banner.isFirst = true;
 		SpriteRenderer render = banner.GetComponent<SpriteRenderer> ();
 		Engine.Run (0.5f);
 		var shown = Enumerable.Range (0, 5).Select (i => {
@@ -93,11 +88,8 @@ public class AdsTests : SceneTest
 	public void Quit_dialog_opens_with_two_zone_B_banners_and_its_buttons_quit_continue_and_open_the_store ()
 	{
 		Camera.main.gameObject.AddComponent<FullScreen> ().EnableBanner = true;
-		DialogQuit dialog = null;
-		Engine.LoadScene (() => {
-			Server ();
-			dialog = Dialog ();
-		});
+		Server ();
+		DialogQuit dialog = Dialog ();
 		Engine.Run (0.2f);
 		Assert.Equal (1, MyAdsManager.bannerRequests);
 		Time.timeScale = 0f;
@@ -131,12 +123,8 @@ public class AdsTests : SceneTest
 	[InlineData (AdServer, Missing)]
 	public void Quit_dialog_takes_its_offline_layout_when_the_server_does_not_answer_or_has_no_banners (string check, string data)
 	{
-		TestConnect connect = null;
-		DialogQuit dialog = null;
-		Engine.LoadScene (() => {
-			connect = Server (check, data);
-			dialog = Dialog ();
-		});
+		TestConnect connect = Server (check, data);
+		DialogQuit dialog = Dialog ();
 		Engine.Run (0.2f);
 		Assert.Equal (check == AdServer, connect.Connected);
 		dialog.gameObject.SetActive (true);

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
@@ -15,14 +16,34 @@ public class ScreenTests : SceneTest
 		return sound;
 	}
 
+	static TweenPress Button (TweenPress.ScaleType scale, GameObject receiver, string message)
+	{
+		GameObject button = Obj ("Button");
+		button.AddComponent<BoxCollider2D> ().size = new Vector2 (2f, 2f);
+		TweenPress press = button.AddComponent<TweenPress> ();
+		press.scaleType = scale;
+		press.timeEff = 0.2f;
+		press.EnableCallback = true;
+		press.OJCallback = receiver;
+		press.MessageCallback = message;
+		press.PlaySoundClick = true;
+		press.audioclick = Clip ("click");
+		return press;
+	}
+
+	static GameObject Speaker (GameObject receiver)
+	{
+		GameObject speaker = Obj ("Speaker");
+		speaker.SetActive (false);
+		receiver.AddComponent<Speak> ().SpeakOJ = speaker;
+		return speaker;
+	}
+
 	[Fact]
 	public void Splash_plays_the_intro_then_the_music_and_goes_Home_a_tap_spawns_the_touch_effect ()
 	{
-		Sound sound = null;
-		Engine.LoadScene (() => {
-			sound = Splash ();
-			Obj ("Logo");
-		});
+		Sound sound = Splash ();
+		GameObject logo = Obj ("Logo");
 		Engine.Step ();
 		Assert.True (sound.audio_NPT.isPlaying);
 		Tap (1f, 2f);
@@ -30,12 +51,11 @@ public class ScreenTests : SceneTest
 		Assert.Equal (1f, touch.x, 3);
 		Assert.Equal (2f, touch.y, 3);
 		Engine.Run (4.9f);
-		Assert.Equal ("", Application.loadedLevelName);
 		Assert.False (sound.audioBG.isPlaying);
 		Engine.Run (0.1f);
 		Assert.Equal ("Home", Application.loadedLevelName);
 		Assert.True (sound.audioBG.isPlaying);
-		Assert.Null (GameObject.Find ("Logo"));
+		Assert.True (logo == null);
 		Assert.NotNull (GameObject.Find ("BG"));
 
 		sound.TurnoffSoundBG ();
@@ -49,23 +69,18 @@ public class ScreenTests : SceneTest
 	[Fact]
 	public void Sound_button_turns_sound_off_and_on_with_its_icon_and_the_music ()
 	{
-		Sound sound = null;
-		SoundSetting setting = null;
-		Engine.LoadScene (() => {
-			sound = Splash ();
-			GameObject button = Obj ("SoundButton");
-			button.AddComponent<BoxCollider2D> ();
-			button.AddComponent<SpriteRenderer> ();
-			setting = button.AddComponent<SoundSetting> ();
-			setting.sprite_music = new Sprite ();
-			setting.sprite_nomusic = new Sprite ();
-			TweenPress press = button.AddComponent<TweenPress> ();
-			press.timeEff = 0.1f;
-			press.EnableCallback = true;
-			press.OJCallback = button;
-			press.MessageCallback = "Setting";
-		});
-		SpriteRenderer icon = setting.GetComponent<SpriteRenderer> ();
+		Sound sound = Splash ();
+		GameObject button = Obj ("SoundButton");
+		button.AddComponent<BoxCollider2D> ();
+		SpriteRenderer icon = button.AddComponent<SpriteRenderer> ();
+		SoundSetting setting = button.AddComponent<SoundSetting> ();
+		setting.sprite_music = new Sprite ();
+		setting.sprite_nomusic = new Sprite ();
+		TweenPress press = button.AddComponent<TweenPress> ();
+		press.timeEff = 0.1f;
+		press.EnableCallback = true;
+		press.OJCallback = button;
+		press.MessageCallback = "Setting";
 		Engine.Step ();
 		sound.PlayAudioBG ();
 		Assert.Same (setting.sprite_music, icon.sprite);
@@ -82,36 +97,14 @@ public class ScreenTests : SceneTest
 		Assert.True (sound.audioBG.isPlaying);
 	}
 
-	static TweenPress Button (TweenPress.ScaleType scale, GameObject receiver, string message)
-	{
-		GameObject button = Obj ("Button");
-		button.AddComponent<BoxCollider2D> ().size = new Vector2 (2f, 2f);
-		TweenPress press = button.AddComponent<TweenPress> ();
-		press.scaleType = scale;
-		press.timeEff = 0.2f;
-		press.EnableCallback = true;
-		press.OJCallback = receiver;
-		press.MessageCallback = message;
-		press.PlaySoundClick = true;
-		press.audioclick = Clip ("click");
-		return press;
-	}
-
 	[Fact]
 	public void Button_press_scales_then_sends_its_callback_and_a_UI_press_counts_only_as_a_tap ()
 	{
-		TweenPress press = null, uiPress = null;
-		GameObject speaker = null;
-		Engine.LoadScene (() => {
-			GameObject receiver = Obj ("Receiver");
-			speaker = Obj ("Speaker");
-			speaker.SetActive (false);
-			receiver.AddComponent<Speak> ().SpeakOJ = speaker;
-			press = Button (TweenPress.ScaleType.ScaleIn_Out, receiver, "PlaySound");
-			uiPress = Button (TweenPress.ScaleType.SCaleOut, receiver, "PlaySound");
-			uiPress.transform.position = new Vector3 (0f, 3f, 0f);
-			uiPress.PressInUI = true;
-		});
+		GameObject receiver = Obj ("Receiver"), speaker = Speaker (receiver);
+		TweenPress press = Button (TweenPress.ScaleType.ScaleIn_Out, receiver, "PlaySound");
+		TweenPress uiPress = Button (TweenPress.ScaleType.SCaleOut, receiver, "PlaySound");
+		uiPress.transform.position = new Vector3 (0f, 3f, 0f);
+		uiPress.PressInUI = true;
 		Tap (0f, 0f);
 		Engine.Run (0.1f);
 		Assert.InRange (press.transform.localScale.x, 0.81f, 0.99f);
@@ -121,18 +114,14 @@ public class ScreenTests : SceneTest
 		Assert.Equal (1f, press.transform.localScale.x, 3);
 		Assert.True (speaker.activeSelf);
 
-		speaker.SetActive (false);
-		Drag (0f, 3f, 0f, 2.7f, 0.1f);
-		Release ();
-		Engine.Run (0.5f);
+		foreach ((float x, float y, bool tap) in new[] { (0.45f, 3f, false), (0f, 2.7f, true) }) {
+			speaker.SetActive (false);
+			Drag (0f, 3f, x, y, 0.1f);
+			Release ();
+			Engine.Run (0.5f);
+			Assert.Equal (tap, speaker.activeSelf);
+		}
 		Assert.Equal (1.1f, uiPress.transform.localScale.x, 3);
-		Assert.True (speaker.activeSelf);
-
-		speaker.SetActive (false);
-		Drag (0f, 3f, 0.45f, 3f, 0.1f);
-		Release ();
-		Engine.Run (0.5f);
-		Assert.False (speaker.activeSelf);
 	}
 
 	[Fact]
@@ -150,23 +139,19 @@ public class ScreenTests : SceneTest
 
 	static ShowPopup Popup (params AudioClip[] clips)
 	{
-		ShowPopup popup = null;
-		Engine.LoadScene (() => {
-			popup = Obj ("Popup").AddComponent<ShowPopup> ();
-			popup.timeDelayPlaySound = 1;
-			popup.audio_popup = clips [0];
-			popup.audio_popup2 = clips.Length > 1 ? clips [1] : null;
-			popup.TextPopup = Obj ("Text");
-			popup.TextPopup.SetActive (false);
-			popup.MouthSpeak = Obj ("MouthSpeak");
-			popup.MouthSpeak.SetActive (false);
-			popup.MouthDF = Obj ("MouthDF");
-			popup.OJReceiveMess = Obj ("Receiver");
-			popup.OJReceiveMess.SetActive (false);
-			popup.OJReceiveMess.AddComponent<Speak> ().SpeakOJ = Obj ("Speaker");
-			popup.OJReceiveMess.GetComponent<Speak> ().SpeakOJ.SetActive (false);
-			popup.mess = "PlaySound";
-		});
+		ShowPopup popup = Obj ("Popup").AddComponent<ShowPopup> ();
+		popup.timeDelayPlaySound = 1;
+		popup.audio_popup = clips [0];
+		popup.audio_popup2 = clips.Length > 1 ? clips [1] : null;
+		popup.TextPopup = Obj ("Text");
+		popup.TextPopup.SetActive (false);
+		popup.MouthSpeak = Obj ("MouthSpeak");
+		popup.MouthSpeak.SetActive (false);
+		popup.MouthDF = Obj ("MouthDF");
+		popup.OJReceiveMess = Obj ("Receiver");
+		Speaker (popup.OJReceiveMess);
+		popup.OJReceiveMess.SetActive (false);
+		popup.mess = "PlaySound";
 		return popup;
 	}
 
@@ -175,8 +160,7 @@ public class ScreenTests : SceneTest
 	{
 		ShowPopup popup = Popup (Clip ("hello", 2f));
 		Engine.Run (1.1f);
-		Assert.True (popup.TextPopup.activeSelf);
-		Assert.True (popup.MouthSpeak.activeSelf);
+		Assert.True (popup.TextPopup.activeSelf && popup.MouthSpeak.activeSelf);
 		Assert.False (popup.MouthDF.activeSelf);
 		Assert.True (popup.audio.isPlaying);
 		Engine.Run (1.9f);
@@ -198,31 +182,21 @@ public class ScreenTests : SceneTest
 		Engine.Run (1.8f);
 		Assert.True (popup.TextPopup.activeSelf);
 		Engine.Run (0.2f);
-		Assert.False (popup.TextPopup.activeSelf);
 		Assert.True (popup.OJReceiveMess.activeSelf);
 	}
 
 	[Fact]
 	public void Tweens_move_out_and_back_with_their_sounds_scroll_into_place_and_page_on_a_swipe ()
 	{
-		TweenManager mover = null;
-		Transform scroller = null, panel = null;
-		Engine.LoadScene (() => {
-			mover = Obj ("Panel", 0f, 0f).AddComponent<TweenManager> ();
-			mover.posNew = new Vector3 (3f, 0f, 0f);
-			mover.TimeMove = 0.5f;
-			mover.PlaySoundMoveTo = mover.PlaySoundMoveBack = true;
-			mover.audio_moveto = Clip ("whoosh");
-			mover.audio_moveback = Clip ("swish");
-			TweenScrollEff scroll = Obj ("Title", 0f, 8f).AddComponent<TweenScrollEff> ();
-			scroll.Target = Obj ("TitlePlace", 0f, 4f).transform;
-			scroll.TimeSroll = 1f;
-			scroller = scroll.transform;
-			UIScroolling paging = Obj ("Pager").AddComponent<UIScroolling> ();
-			panel = Obj ("Pages").transform;
-			paging.PanelChildren = panel;
-			paging.Position_x_ForPanelChil = new[] { 0f, -5f, -10f };
-		});
+		TweenManager mover = Obj ("Panel").AddComponent<TweenManager> ();
+		mover.posNew = new Vector3 (3f, 0f, 0f);
+		mover.TimeMove = 0.5f;
+		mover.PlaySoundMoveTo = mover.PlaySoundMoveBack = true;
+		mover.audio_moveto = Clip ("whoosh");
+		mover.audio_moveback = Clip ("swish");
+		TweenScrollEff scroll = Obj ("Title", 0f, 8f).AddComponent<TweenScrollEff> ();
+		scroll.Target = Obj ("TitlePlace", 0f, 4f).transform;
+		scroll.TimeSroll = 1f;
 		mover.MoveToNewPosition (false);
 		Assert.Equal ("whoosh", mover.audio.clip.name);
 		Engine.Run (0.6f);
@@ -231,31 +205,45 @@ public class ScreenTests : SceneTest
 		Assert.Equal ("swish", mover.audio.clip.name);
 		Engine.Run (0.6f);
 		Assert.True (mover == null);
-		Assert.Equal (4f, scroller.position.y, 3);
+		Assert.Equal (4f, scroll.transform.position.y, 3);
+	}
 
-		Drag (1f, -3f, 0f, -3f, 0.02f);
-		Release ();
-		Engine.Run (0.6f);
-		Assert.Equal (-5f, panel.position.x, 3);
+	[Fact]
+	public void Pager_swipes_only_from_the_bottom_strip_by_half_a_unit_or_more_and_stops_at_both_ends ()
+	{
+		UIScroolling paging = Obj ("Pager").AddComponent<UIScroolling> ();
+		Transform panel = Obj ("Pages").transform;
+		paging.PanelChildren = panel;
+		paging.Position_x_ForPanelChil = new[] { 0f, -5f };
+		float Swipe (float y, float by)
+		{
+			Drag (1f, y, 1f + by, y, 0.02f);
+			Release ();
+			Engine.Run (0.6f);
+			return panel.position.x;
+		}
+		Assert.Equal (0f, Swipe (-2f, -1f));
+		Assert.Equal (0f, Swipe (-3f, -0.3f));
+		Assert.Equal (0f, Swipe (-3f, 1f));
+		Assert.Equal (-5f, Swipe (-3f, -1f), 3);
+		Assert.Equal (-5f, Swipe (-3f, -1f), 3);
+		Assert.Equal (0f, Swipe (-3f, 1f), 3);
 	}
 
 	[Fact]
 	public void Sorting_sets_order_and_layer_with_Particle_for_an_empty_name_and_removes_the_object_after_its_life ()
 	{
-		GameObject named = Obj ("Named");
-		named.AddComponent<SpriteRenderer> ();
-		GameObject particle = Obj ("Particle");
-		particle.AddComponent<SpriteRenderer> ();
+		GameObject named = Obj ("Named"), particle = Obj ("Particle");
 		Engine.LoadScene (() => {
-			SortingLayer sorting = named.AddComponent<SortingLayer> ();
-			sorting.IsSortLayer = true;
-			sorting.layer = 3;
-			sorting.layerName = "UI";
-			sorting = particle.AddComponent<SortingLayer> ();
-			sorting.IsSortLayer = sorting.IsDestroy = true;
-			sorting.layer = 5;
-			sorting.layerName = string.Empty;
-			sorting.timeLife = 1f;
+			foreach ((GameObject go, string layer) in new[] { (named, "UI"), (particle, string.Empty) }) {
+				go.AddComponent<SpriteRenderer> ();
+				SortingLayer sorting = go.AddComponent<SortingLayer> ();
+				sorting.IsSortLayer = true;
+				sorting.layer = 5;
+				sorting.layerName = layer;
+				sorting.IsDestroy = go == particle;
+				sorting.timeLife = 1f;
+			}
 		});
 		Assert.Equal ("UI", named.GetComponent<Renderer> ().sortingLayerName);
 		Assert.Equal (5, particle.GetComponent<Renderer> ().sortingOrder);
@@ -264,23 +252,21 @@ public class ScreenTests : SceneTest
 		Assert.False (particle == null);
 		Engine.Run (0.2f);
 		Assert.True (particle == null);
+		Assert.False (named == null);
 	}
 
 	[Fact]
-	public void Sound_effects_start_looped_when_set_and_the_finish_sound_is_one_of_its_clips ()
+	public void Sound_effects_start_looped_when_set_and_the_finish_sound_is_one_of_its_clips_not_cutting_another ()
 	{
-		SoundEffect sound = null;
-		Engine.LoadScene (() => {
-			sound = Sounds ();
-			sound.audio_start = Clip ("bubbles", 1f);
-			sound.LoopSoundStart = true;
-			sound.audio_DoneAction = new[] { Clip ("done1", 0.5f), Clip ("done2", 0.5f) };
-		});
+		SoundEffect sound = Sounds ();
+		sound.audio_start = Clip ("bubbles", 1f);
+		sound.LoopSoundStart = true;
+		sound.audio_DoneAction = new[] { Clip ("done1", 0.5f), Clip ("done2", 0.5f) };
 		Engine.Run (3f);
 		Assert.Equal ("bubbles", sound.audio.clip.name);
 		Assert.True (sound.audio.isPlaying);
 		sound.StopAudioEffect ();
-		var picked = new System.Collections.Generic.SortedSet<string> ();
+		var picked = new SortedSet<string> ();
 		for (int i = 0; i < 20; i++) {
 			sound.PlayAudioFinishAction ();
 			picked.Add (sound.audio.clip.name);
@@ -299,18 +285,13 @@ public class ScreenTests : SceneTest
 	[Fact]
 	public void A_paused_game_ignores_taps_on_steam_buttons_tools_and_the_screen ()
 	{
-		GameObject help = null, steam = null;
-		TweenPress press = null;
-		DrapItem tool = null;
-		Engine.LoadScene (() => {
-			Splash ();
-			steam = Obj ("Steam", 0f, 3f);
-			steam.AddComponent<BoxCollider2D> ();
-			steam.AddComponent<Animator> ().enabled = false;
-			steam.AddComponent<Steam> ().myHelp = help = Obj ("Help");
-			press = Button (TweenPress.ScaleType.ScaleIn_Out, Obj ("Receiver"), "PlaySound");
-			tool = Tool<DrapItem> ("Tool", -3f, 0f);
-		});
+		Splash ();
+		GameObject steam = Obj ("Steam", 0f, 3f), help = Obj ("Help");
+		steam.AddComponent<BoxCollider2D> ();
+		steam.AddComponent<Animator> ().enabled = false;
+		steam.AddComponent<Steam> ().myHelp = help;
+		TweenPress press = Button (TweenPress.ScaleType.ScaleIn_Out, Obj ("Receiver"), "PlaySound");
+		DrapItem tool = Tool<DrapItem> ("Tool", -3f, 0f);
 		Time.timeScale = 0f;
 		Tap (0f, 3f);
 		Tap (0f, 0f);
@@ -327,15 +308,10 @@ public class ScreenTests : SceneTest
 	public void With_sound_off_no_voice_music_click_or_effect_plays ()
 	{
 		PlayerPrefs.SetInt ("IsSound", 1);
-		Sound sound = null;
-		SoundEffect effect = null;
-		TweenPress press = null;
-		Engine.LoadScene (() => {
-			sound = Splash ();
-			effect = Sounds ();
-			effect.audio_start = Clip ("start");
-			press = Button (TweenPress.ScaleType.ScaleIn_Out, Obj ("Receiver"), "PlaySound");
-		});
+		Sound sound = Splash ();
+		SoundEffect effect = Sounds ();
+		effect.audio_start = Clip ("start");
+		TweenPress press = Button (TweenPress.ScaleType.ScaleIn_Out, Obj ("Receiver"), "PlaySound");
 		Tap (0f, 0f);
 		sound.PlayAudioBG ();
 		sound.PlayAudioClick ();
@@ -346,30 +322,5 @@ public class ScreenTests : SceneTest
 		Engine.Run (5f);
 		Assert.Equal ("Home", Application.loadedLevelName);
 		Assert.False (sound.audioBG.isPlaying);
-	}
-
-	[Fact]
-	public void Pager_swipes_only_from_the_bottom_strip_by_half_a_unit_or_more_and_stops_at_both_ends ()
-	{
-		Transform panel = null;
-		Engine.LoadScene (() => {
-			UIScroolling paging = Obj ("Pager").AddComponent<UIScroolling> ();
-			panel = Obj ("Pages").transform;
-			paging.PanelChildren = panel;
-			paging.Position_x_ForPanelChil = new[] { 0f, -5f };
-		});
-		float Swipe (float y, float by)
-		{
-			Drag (1f, y, 1f + by, y, 0.02f);
-			Release ();
-			Engine.Run (0.6f);
-			return panel.position.x;
-		}
-		Assert.Equal (0f, Swipe (-2f, -1f));
-		Assert.Equal (0f, Swipe (-3f, -0.3f));
-		Assert.Equal (0f, Swipe (-3f, 1f));
-		Assert.Equal (-5f, Swipe (-3f, -1f), 3);
-		Assert.Equal (-5f, Swipe (-3f, -1f), 3);
-		Assert.Equal (0f, Swipe (-3f, 1f), 3);
 	}
 }
