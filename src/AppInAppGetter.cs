@@ -83,8 +83,7 @@ public class AppInAppGetter : MonoBehaviour {
 		games_zoneB = new GameInit[length];
 	}
 	/// <summary>
-	/// Writes into the next free slot; once the array is full, slot 0 is overwritten and the
-	/// counter stays at 0, so later pushes keep replacing slot 0.
+	/// Writes into the next free slot; once the array is full, writing starts again at slot 0.
 	/// </summary>
 	public static void PushGame_ZoneAC(string IdApp, Sprite imgAds)
 	{
@@ -97,6 +96,7 @@ public class AppInAppGetter : MonoBehaviour {
 		{
 			CountGameIDPush_ZoneAC=0;
 			games_zoneAC [CountGameIDPush_ZoneAC] = new GameInit(IdApp, imgAds);
+			CountGameIDPush_ZoneAC++;
 		}
 	}
 
@@ -111,6 +111,7 @@ public class AppInAppGetter : MonoBehaviour {
 		{
 			CountGameIDPush_ZoneACEnd=0;
 			games_zoneACEnd [CountGameIDPush_ZoneACEnd] = new GameInit(IdApp, imgAds);
+			CountGameIDPush_ZoneACEnd++;
 		}
 	}
 	public static GameInit GetGame_ZoneACEnd()
@@ -130,6 +131,7 @@ public class AppInAppGetter : MonoBehaviour {
 		{
 			CountGameIDPush_ZoneB=0;
 			games_zoneB [CountGameIDPush_ZoneB] = new GameInit(IdApp, imgAds);
+			CountGameIDPush_ZoneB++;
 		}
 	}
 	

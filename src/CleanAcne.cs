@@ -33,9 +33,9 @@ public class CleanAcne : MonoBehaviour
 		if (other.gameObject.name == NameTarget) {
 			Check=true;
 			Color myColor = other.GetComponent<SpriteRenderer> ().color;
-			// Red and green swap on every frame of contact while alpha drops 0.01 per physics
-			// step, so about 70 steps take an opaque target down to 0.3.
-			myColor = new Color (myColor.g, myColor.r, myColor.b, myColor.a - 0.01f);
+			// Alpha drops 0.01 per physics step of contact, so about 70 steps take an opaque
+			// target down to 0.3.
+			myColor = new Color (myColor.r, myColor.g, myColor.b, myColor.a - 0.01f);
 			other.GetComponent<SpriteRenderer> ().color = myColor;
 			if (myColor.a <= 0.3f) {
 				SoundPlay.PlayAudioFinishAction (); 

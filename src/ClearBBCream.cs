@@ -41,7 +41,7 @@ public class ClearBBCream : MonoBehaviour
 			Color myColor = other.GetComponent<SpriteRenderer> ().color;
 			// Alpha drops 0.007 per step, so an opaque target reaches 0.3 after about 100 steps of
 			// contact.
-			myColor = new Color (myColor.g, myColor.r, myColor.b, myColor.a - 0.007f);
+			myColor = new Color (myColor.r, myColor.g, myColor.b, myColor.a - 0.007f);
 						other.GetComponent<SpriteRenderer> ().color = myColor;
 						// The freckle copies the target's color so the two fade together.
 						Freckle1.GetComponent<SpriteRenderer> ().color = myColor;
@@ -60,7 +60,7 @@ public class ClearBBCream : MonoBehaviour
 			Check=true;
 			Color myColor = other.GetComponent<SpriteRenderer> ().color;
 						// Same fade as the first target, applied to the second pair.
-						myColor = new Color (myColor.g, myColor.r, myColor.b, myColor.a - 0.007f);
+						myColor = new Color (myColor.r, myColor.g, myColor.b, myColor.a - 0.007f);
 						other.GetComponent<SpriteRenderer> ().color = myColor;
 			Freckle2.GetComponent<SpriteRenderer> ().color = myColor;
 			if (myColor.a <= 0.3f) {

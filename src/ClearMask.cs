@@ -27,7 +27,7 @@ public class ClearMask : MonoBehaviour
 				HelpInFace.SetActive (false);
 			Color myColor = other.GetComponent<SpriteRenderer> ().color;
 			// Fades 0.007 alpha per step; reaching 0.3 or below ends this step.
-			myColor = new Color (myColor.g, myColor.r, myColor.b, myColor.a - 0.007f);
+			myColor = new Color (myColor.r, myColor.g, myColor.b, myColor.a - 0.007f);
 			other.GetComponent<SpriteRenderer> ().color = myColor;
 			if (myColor.a <= 0.3f) {
 				

@@ -57,7 +57,7 @@ public class ClearSkin : MonoBehaviour
 			Color myColor = other.GetComponent<SpriteRenderer> ().color;
 			// Unlike the clearing steps, alpha rises by 0.007 per step; the step ends at full
 			// opacity.
-			myColor = new Color (myColor.g, myColor.r, myColor.b, myColor.a + 0.007f);
+			myColor = new Color (myColor.r, myColor.g, myColor.b, myColor.a + 0.007f);
 			other.GetComponent<SpriteRenderer> ().color = myColor;
 			if (myColor.a >= 1) {
 				SoundPlay.PlayAudioFinishAction (); 
@@ -66,6 +66,8 @@ public class ClearSkin : MonoBehaviour
 				// Movement stops before the tool is sent home so dragging cannot interfere with
 				// the return.
 				myDrap.StopMove ();
+				// The shown skin stops touching, so the step ends once.
+				other.enabled = false;
 
 				RotateDefault ();
 				myDrap.SetPosDefault_MoveEff (false);

@@ -114,7 +114,6 @@ public class TweenManager : MonoBehaviour {
 
     public void SetPositionDefault()
     {
-        // posDf was read as a local position but is applied here as a world position.
-        transform.position = posDf;
+        transform.localPosition = posDf;
     }
 }

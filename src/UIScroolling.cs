@@ -39,6 +39,10 @@ public class UIScroolling : MonoBehaviour {
 			{
 				EnableDrag = true;
 			}
+			else
+			{
+				EnableDrag = false;
+			}
 		}
 
 		if(EnableDrag)
@@ -47,7 +51,7 @@ public class UIScroolling : MonoBehaviour {
 			{
                 EndTouch = Camera.main.ScreenToWorldPoint(Input.mousePosition);
 					// A swipe needs at least 0.5 world units of horizontal travel; a shorter one
-					// leaves the drag armed for the next release.
+					// changes no page.
 					if(EndTouch.x - BeginTouch.x >= 0.5f)
 					{
 						EnableDrag = false;

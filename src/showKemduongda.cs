@@ -68,7 +68,7 @@ public class showKemduongda : MonoBehaviour {
 	{
 		for(int i = 1; i <= 3; i++)
 		{
-			if(other.gameObject.name == "Kemduongthe"+i)
+			if(other.gameObject.name == "Kemduongthe"+i && other.gameObject.tag != "Kemduongthe")
 			{
 				Check = true;
 				Color myColor = other.GetComponent<SpriteRenderer>().color;
@@ -83,8 +83,8 @@ public class showKemduongda : MonoBehaviour {
 					// Hands each completed help marker to the next item's DrapItem, so Help2 needs
 					// at least three entries.
 					NextItem.GetComponent<DrapItem>().Help2[i-1] = Help[i-1];
-					// Unlike the four-patch cream step, the name is kept, so the patch keeps
-					// matching and its tag is set again.
+					// Unlike the four-patch cream step, the name is kept; the tag alone stops the
+					// patch from being faded or counted again.
 					other.gameObject.tag = "Kemduongthe";
 				}
 			}

@@ -176,6 +176,7 @@ public class MakeoverStepTests : SceneTest
 		tool.HelpInFace = Obj ("HelpSkin");
 		tool.SoundPlay = Sounds ();
 		tool.effManager = Effects ();
+		tool.effManager.eff.tag = "Respawn";
 		tool.NextShower = lotion.AddComponent<ActiveToPlay> ();
 		Drag (-3f, 0f, 0f, 0f, 0.6f);
 		Assert.Equal (60f, tool.transform.rotation.eulerAngles.z);
@@ -184,6 +185,7 @@ public class MakeoverStepTests : SceneTest
 		Assert.False (next.enabled);
 		Engine.Run (1.2f);
 		Assert.True (next.enabled);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("Respawn"));
 		Assert.Equal (-69.3f, tool.transform.rotation.eulerAngles.z, 3);
 		Assert.Equal (-3f, tool.transform.position.x);
 	}
@@ -237,6 +239,8 @@ public class MakeoverStepTests : SceneTest
 		for (int i = 1; i <= 3; i++)
 			Patch ("Kemduongthe" + i, i * 0.1f, 0f, 0f, 0.3f);
 		lotion.Help = helps;
+		lotion.eff = Prefab ("Sparkle");
+		lotion.eff.tag = "Respawn";
 		lotion.TransformEff = lotion.transform;
 		lotion.drap = lotion.GetComponent<DrapItem> ();
 		lotion.NextItem = towel.gameObject.AddComponent<ActiveToPlay> ();
@@ -250,8 +254,8 @@ public class MakeoverStepTests : SceneTest
 		Assert.All (helps, help => Assert.False (help.activeSelf));
 		Engine.Run (1.2f);
 		Assert.True (towel.enabled);
+		Assert.Single (GameObject.FindGameObjectsWithTag ("Respawn"));
 
-		// While the lotion lay on them, the kept names went on filling the patches past full.
 		Drag (3f, 0f, 0.2f, 0f, 0.2f);
 		Assert.All (helps, help => Assert.True (help.activeSelf));
 		Engine.Run (2.8f);
@@ -262,7 +266,7 @@ public class MakeoverStepTests : SceneTest
 	[Fact]
 	public void BB_cream_item_runs_its_action_on_the_face_then_shows_again_at_home_used_up ()
 	{
-		GameObject gui = Obj ("BBCream", -3f, -3f), action = Obj ("BBAction");
+		GameObject gui = Obj ("BBCream", -3f, -3f, Obj ("Bar", -1f, 0f)), action = Obj ("BBAction");
 		GameObject[] pieces = { Obj ("Piece1"), Obj ("Piece2") };
 		action.SetActive (false);
 		pieces [0].SetActive (false);
