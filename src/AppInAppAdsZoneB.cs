@@ -35,7 +35,7 @@ public class AppInAppAdsZoneB : MonoBehaviour
 			GetTimeDelay=true;
 		}
 	}
-	public void disableShit()
+	public void HideBanner()
 	{
 		if (render == null)
 						render = GetComponent<SpriteRenderer> ();
@@ -82,7 +82,7 @@ public class AppInAppAdsZoneB : MonoBehaviour
 								}
 						} else {
 					// With no banner data, the dialog switches to its offline layout.
-					GameObject.Find("DialogQuit").GetComponent<DialogQuit>().disableA();
+					GameObject.Find("DialogQuit").GetComponent<DialogQuit>().ShowOfflineLayout();
 						}
 				}
 

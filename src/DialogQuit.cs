@@ -93,13 +93,13 @@ public class DialogQuit : MonoBehaviour {
 			if(img1.activeSelf)
 			{
 				AppInAppAdsZoneB temp1=(AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-				temp1.disableShit();
+				temp1.HideBanner();
 			}
 
 			if(img2.activeSelf)
 			{
 				AppInAppAdsZoneB temp2=(AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-				temp2.disableShit();
+				temp2.HideBanner();
 			}
 			img1.SetActive(false);
 			img2.SetActive(false);
@@ -110,7 +110,7 @@ public class DialogQuit : MonoBehaviour {
 	/// Called by a banner with no data; img1 and img2 are left as they are, and only the other UI
 	/// switches to the offline layout.
 	/// </summary>
-	public void disableA()
+	public void ShowOfflineLayout()
 	{
 		rateButt.SetActive(false);
 		bg1.SetActive(false);
