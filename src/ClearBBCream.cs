@@ -49,7 +49,7 @@ public class ClearBBCream : MonoBehaviour
 			// pass.
 			if (myColor.a <= 0.3f) {
 				Destroy (other.gameObject);
-				Destroy (Freckle1.gameObject);
+				Destroy (Freckle1);
 				SoundPlay.PlayAudioFinishAction (); 
 				effManager.CreatEff (other.transform);
 			}
@@ -66,7 +66,7 @@ public class ClearBBCream : MonoBehaviour
 			if (myColor.a <= 0.3f) {
 
 				Destroy (other.gameObject);
-				Destroy (Freckle2.gameObject);
+				Destroy (Freckle2);
 				SoundPlay.PlayAudioFinishAction (); 
 				effManager.CreatEff (other.transform);
 			}

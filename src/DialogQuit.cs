@@ -73,10 +73,8 @@ public class DialogQuit : MonoBehaviour {
 
 			// Banners are filled only after img1 and img2 are active, so their components are
 			// awake.
-			AppInAppAdsZoneB temp1=(AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-			temp1.ShowAds();
-			AppInAppAdsZoneB temp2=(AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-			temp2.ShowAds();
+			img1.GetComponent<AppInAppAdsZoneB>().ShowAds();
+			img2.GetComponent<AppInAppAdsZoneB>().ShowAds();
 		}
 		else
 		{
@@ -92,14 +90,12 @@ public class DialogQuit : MonoBehaviour {
 			// reactivates them.
 			if(img1.activeSelf)
 			{
-				AppInAppAdsZoneB temp1=(AppInAppAdsZoneB)img1.GetComponent(typeof(AppInAppAdsZoneB));
-				temp1.HideBanner();
+				img1.GetComponent<AppInAppAdsZoneB>().HideBanner();
 			}
 
 			if(img2.activeSelf)
 			{
-				AppInAppAdsZoneB temp2=(AppInAppAdsZoneB)img2.GetComponent(typeof(AppInAppAdsZoneB));
-				temp2.HideBanner();
+				img2.GetComponent<AppInAppAdsZoneB>().HideBanner();
 			}
 			img1.SetActive(false);
 			img2.SetActive(false);

@@ -43,7 +43,7 @@ public class LoadAdsInApp : MonoBehaviour
 										// check for errors
 										if (www.error == null)
 										{
-												JsonData=www.text.ToString();
+												JsonData=www.text;
 												ParseJsonData ();
 										}
 								}

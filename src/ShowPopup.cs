@@ -89,7 +89,7 @@ public class ShowPopup : MonoBehaviour {
 	{
         if (MouthSpeak != null)
         {
-            Destroy(MouthSpeak.gameObject);
+            Destroy(MouthSpeak);
         }
 
         MouthDF.SetActive(true);

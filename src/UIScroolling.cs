@@ -77,7 +77,7 @@ public class UIScroolling : MonoBehaviour {
 
 			parms.Ease(EaseType.Linear);
 			// Each page change tweens for 0.5 seconds, keeping y and z as they are.
-			HOTween.To(PanelChildren.transform, 0.5f, parms);
+			HOTween.To(PanelChildren, 0.5f, parms);
         }
 	}
 	
@@ -90,7 +90,7 @@ public class UIScroolling : MonoBehaviour {
 			parms.Prop("position", new Vector3(Position_x_ForPanelChil[index], PanelChildren.position.y, PanelChildren.position.z));
 			
 			parms.Ease(EaseType.Linear);
-			HOTween.To(PanelChildren.transform, 0.5f, parms);
+			HOTween.To(PanelChildren, 0.5f, parms);
 		}
 	}
 }

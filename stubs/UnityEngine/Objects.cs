@@ -45,7 +45,6 @@ namespace UnityEngine
 		internal bool active = true, keep, pendingDestroy;
 		public string tag = "Untagged";
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject (string name)
 		{
